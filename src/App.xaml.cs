@@ -1,4 +1,5 @@
 using WelvaFen.Properties;
+using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Automation;
@@ -104,6 +105,8 @@ namespace Search_Gadget
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
+            if (File.Exists("config.xml")) Config.Create();
+            if (File.Exists("languages.xml")) Search_Gadget.Language.Instance.Create();
             var mainWindow = new MainWindow();
             mainWindow.Opacity = 0;
             mainWindow.Show();
