@@ -16,6 +16,7 @@ namespace Search_Gadget
             // The settings control exists only after InitializeComponent.
             Topmost = MySettingsControl.AllwaysOnTop;            
             MySettingsControl.AllwaysOnTopClickEvent += MySettingsControl_AllwaysOnTopClickEvent;
+            MySearchControl.SearchEvent += MySearchControl_SearchEvent;
 
             // A setup failure is shown, then the window closes.
             try
