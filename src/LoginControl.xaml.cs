@@ -135,6 +135,7 @@ namespace Search_Gadget
                 MyRegistry.Instance.Key.SetValue("LoginIP", checkBoxIP.IsChecked.Value.ToString());
 
                 var sb = (Storyboard)FindResource("StoryboardSearch");
+                sb.Completed -= sb_Completed;
                 sb.Completed += sb_Completed;
                 sb.Begin();
                 buttonOK.IsEnabled = false;
