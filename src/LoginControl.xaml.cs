@@ -156,7 +156,7 @@ namespace Search_Gadget
             if (!Application.Current.MainWindow.IsActive) return;
             Storyboard sb = (Storyboard)FindResource("StoryboardDisableButtons");
             if(sb!=null)
-            ((Storyboard)FindResource("StoryboardDisableButtons")).Begin();
+            sb.Begin();
         }
 
         private void checkBoxIP_Unchecked(object sender, RoutedEventArgs e)
@@ -167,7 +167,7 @@ namespace Search_Gadget
             if (!Application.Current.MainWindow.IsActive) return;
             Storyboard sb = (Storyboard)FindResource("StoryboardDisableButtons");
             if (sb != null)
-                ((Storyboard)FindResource("StoryboardDisableButtons")).Begin();
+                sb.Begin();
 
         }
 
@@ -177,7 +177,7 @@ namespace Search_Gadget
             if (!Application.Current.MainWindow.IsActive) return;
             Storyboard sb = (Storyboard)FindResource("StoryboardDisableButtons");
             if (sb != null)
-                ((Storyboard)FindResource("StoryboardDisableButtons")).Begin();
+                sb.Begin();
         }
 
         private void textPassword_PasswordChanged(object sender, RoutedEventArgs e)
@@ -186,7 +186,7 @@ namespace Search_Gadget
             if (!Application.Current.MainWindow.IsActive) return;
             Storyboard sb = (Storyboard)FindResource("StoryboardDisableButtons");
             if (sb != null)
-                ((Storyboard)FindResource("StoryboardDisableButtons")).Begin();
+                sb.Begin();
         }
     }
 }
